@@ -74,7 +74,7 @@ namespace ConvertExcelToVideo4dots
         private ToolStripMenuItem mnuItem26;
         private ToolStripMenuItem mnuItem27;
         private ToolStripMenuItem mnuItem28;
-        private DataGridView grdMain;
+        private DataGridView dgvData;
         private Label lblOutputDir;
         private Label lblBackgroundMusic;
         private Label lblStayDuration;
@@ -87,7 +87,7 @@ namespace ConvertExcelToVideo4dots
         public CheckBox chkLookBackgroundMusic;
         private ToolStripMenuItem mnuItem29;
         private ToolStripMenuItem mnuItem30;
-        private TabControl tabMain;
+        private TabControl tabControl1;
         private TabPage tabFiles;
         private TabPage tabOptions;
         private FlowLayoutPanel flpProgress;
@@ -139,7 +139,15 @@ namespace ConvertExcelToVideo4dots
         private bool RefreshRefs = false;
         private bool ReturnValue = false;
         
-        BackgroundWorker bw = new BackgroundWorker();
+        BackgroundWorker backgroundWorker1 = new BackgroundWorker();
+
+        private ToolStripMenuItem x64ToolStripMenuItem;
+        private ToolStripMenuItem x32ToolStripMenuItem;
+        private FlowLayoutPanel flpnlModifiedSlides;
+        private TextBox txtModifiedSlideFilepath;
+        private Button btnViewSettings;
+        private ProgressBar pgbrLoadSlides;
+        private Button btnOutputFormats;
         #endregion
 
         #region Initialization
@@ -161,10 +169,11 @@ namespace ConvertExcelToVideo4dots
             dt.Columns.Add("Code");
             DataColumn columnPerc = dt.Columns.Add("Perc");
             DataColumn columnOutPath = dt.Columns.Add("OutPath");
+            dt.Columns.Add("WindowsTitle");
 
             // Without this, the grid would add a column of its own for every DataTable column next
             // to the designer columns.
-            grdMain.AutoGenerateColumns = false;
+            dgvData.AutoGenerateColumns = false;
 
             for (int i = 0; i < de.Length; i++)
             {
@@ -173,9 +182,114 @@ namespace ConvertExcelToVideo4dots
 
 		}
 
+        private void frmMain_Load(object sender, EventArgs e)
+        {
+            // dt has its columns only once the constructor has run, so the grid is bound here.
+            this.dgvData.DataSource = dt;
+            RecentPaths.ShowRecentPaths();
+            OutputFolderHelper.ShowOutputFolders(TranslateHelper.Translate("Same Location"));
+            this.x64ToolStripMenuItem.Checked = Properties.Settings.Default.FFMPEG64Bit == 1;
+            this.x32ToolStripMenuItem.Checked = Properties.Settings.Default.FFMPEG64Bit == 2;
+            this.IsModified = false;
+        }
+
         #endregion
 
         #region Extended operations
+
+        private void tsbConvert_Click(object sender, EventArgs e)
+        {
+            if (dt.Rows.Count == 0)
+            {
+                Common.ShowMessage("Please add files first !");
+                return;
+            }
+            if (this.tabControl1.SelectedIndex == 1)
+            {
+                SaveModifiedSlides();
+            }
+            OperationStopped = false;
+            LastHashingCancelled = false;
+            Err = "";
+
+            // The rows in grid order; the worker reports each change of a row back to this thread.
+            List<DataRow> rows = new List<DataRow>();
+            foreach (DataGridViewRow r in this.dgvData.Rows)
+            {
+                rows.Add(((DataRowView)r.DataBoundItem).Row);
+            }
+            this.pbProgress.Maximum = rows.Count;
+            this.pbProgress.Value = 0;
+            this.lblProgress.Text = "0 / " + rows.Count;
+            this.flpProgress.Visible = true;
+            this.tsMain.Enabled = false;
+            bwConvert.RunWorkerAsync(new object[] { new VideoConverter(), rows });
+        }
+
+        private void bwConvert_DoWork(object sender, DoWorkEventArgs e)
+        {
+            object[] args = (object[])e.Argument;
+            VideoConverter converter = (VideoConverter)args[0];
+            List<DataRow> rows = (List<DataRow>)args[1];
+            for (int i = 0; i < rows.Count && !OperationStopped; i++)
+            {
+                string filepath = rows[i]["FilePath"].ToString();
+                bwConvert.ReportProgress(i, new object[] { rows[i], "Converting", "", "" });
+                try
+                {
+                    string outpath = converter.Convert(filepath, rows[i]["WindowsTitle"].ToString());
+                    bwConvert.ReportProgress(i + 1, new object[] { rows[i], "OK", "100%", outpath });
+                }
+                catch (Exception ex)
+                {
+                    if (!OperationStopped)
+                        Err += filepath + ": " + ex.Message + "\r\n";
+                    bwConvert.ReportProgress(i + 1, new object[] { rows[i], "Error", "", "" });
+                }
+            }
+        }
+
+        /// <summary>
+        /// The progress is the number of files done.
+        /// </summary>
+        private void bwConvert_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            object[] state = (object[])e.UserState;
+            DataRow row = (DataRow)state[0];
+            row["Status"] = state[1];
+            row["Perc"] = state[2];
+            row["OutPath"] = state[3];
+            this.pbProgress.Value = e.ProgressPercentage;
+            this.lblProgress.Text = e.ProgressPercentage + " / " + this.pbProgress.Maximum;
+            this.txtProgress.Text = row["FilePath"].ToString();
+        }
+
+        private void bwConvert_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            this.flpProgress.Visible = false;
+            this.tsMain.Enabled = true;
+            if (Err != string.Empty)
+            {
+                frmError f = new frmError(TranslateHelper.Translate("Application_Name"), Err);
+                f.ShowDialog((IWin32Window)this);
+            }
+            else
+            {
+                Common.ShowMessage(TranslateHelper.Translate("Convert_Finished"));
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            OperationStopped = true;
+            LastHashingCancelled = true;
+            // A process that has not started or has already ended makes Kill throw.
+            try
+            {
+                psFFMpeg.Kill();
+            }
+            catch { }
+        }
 
         public void CreateFFMpegProcess()
         {
@@ -334,16 +448,16 @@ namespace ConvertExcelToVideo4dots
         {
             // The selection holds cells, often several per row. Distinct rows are collected first,
             // because removing rows while walking SelectedCells would change that collection.
-            DataGridViewSelectedCellCollection rows = grdMain.SelectedCells;
+            DataGridViewSelectedCellCollection rows = dgvData.SelectedCells;
             List<DataGridViewRow> remrows = new List<DataGridViewRow>();
             for (int i = 0; i < rows.Count; i++)
             {
-                if (remrows.IndexOf(grdMain.Rows[rows[i].RowIndex]) < 0)
-                    remrows.Add(grdMain.Rows[rows[i].RowIndex]);
+                if (remrows.IndexOf(dgvData.Rows[rows[i].RowIndex]) < 0)
+                    remrows.Add(dgvData.Rows[rows[i].RowIndex]);
             }
             for (int i = 0; i < remrows.Count; i++ )
             {
-                grdMain.Rows.Remove(remrows[i]);
+                dt.Rows.Remove(((DataRowView)remrows[i].DataBoundItem).Row);
             }
 
             this.IsModified = true;
@@ -387,6 +501,57 @@ namespace ConvertExcelToVideo4dots
                 DialogResult fd = f.ShowDialog((IWin32Window)this);
             }
             
+        }
+
+        private static bool IsExcelFile(string filepath)
+        {
+            string ext = System.IO.Path.GetExtension(filepath).ToLower();
+            return ext == ".xls" || ext == ".xlsx" || ext == ".xlsm";
+        }
+
+        /// <summary>
+        /// Adds a workbook to dt; a file already listed is skipped. A missing or non-Excel file is
+        /// reported in SilentAddErr.
+        /// </summary>
+        public bool AddFile(string filepath, string ExtraArgs = "")
+        {
+            if (!System.IO.File.Exists(filepath))
+            {
+                this.SilentAddErr += TranslateHelper.Translate("Application_AddFileNotFound") + " " + filepath + "\r\n";
+                return false;
+            }
+            if (!IsExcelFile(filepath))
+            {
+                this.SilentAddErr += TranslateHelper.Translate("Application_AddFileNotExcel") + " " + filepath + "\r\n";
+                return false;
+            }
+            filepath = System.IO.Path.GetFullPath(filepath);
+            foreach (DataRow row in dt.Rows)
+            {
+                if (row["FilePath"].ToString() == filepath)
+                    return false;
+            }
+            // FilePath, StorageDir, Status, Code, Perc, OutPath, WindowsTitle
+            dt.Rows.Add(filepath, System.IO.Path.GetDirectoryName(filepath), "", ExtraArgs, "", "", System.IO.Path.GetFileNameWithoutExtension(filepath));
+            this.IsModified = true;
+            return true;
+        }
+
+        /// <summary>
+        /// Adds every workbook in the folder and its subfolders.
+        /// </summary>
+        public void AddFolder(string folderpath, string ExtraArgs = "")
+        {
+            if (!System.IO.Directory.Exists(folderpath))
+            {
+                this.SilentAddErr += TranslateHelper.Translate("Application_AddFolderNotFound") + " " + folderpath + "\r\n";
+                return;
+            }
+            foreach (string filepath in System.IO.Directory.GetFiles(folderpath, "*", System.IO.SearchOption.AllDirectories))
+            {
+                if (IsExcelFile(filepath))
+                    AddFile(filepath, ExtraArgs);
+            }
         }
 
         public void ImportList(string listfilepath)
@@ -495,20 +660,32 @@ namespace ConvertExcelToVideo4dots
 
             if (this.dlgOpenFile.ShowDialog() == DialogResult.OK)
             {
-                ImportList(dlgOpenFile.FileName);
-                RecentPaths.AddRecentImportList(this.dlgOpenFile.FileName);
-
-                if (this.SilentAddErr != string.Empty)
-                {
-                    // List import errors are shown in frmMessage, while the other add paths use
-                    // frmError.
-                    frmMessage f = new frmMessage();
-                    f.txtMsg.Text = this.SilentAddErr;
-                    DialogResult fd = f.ShowDialog();
-                }
+                ImportListAndShowErrors(this.dlgOpenFile.FileName);
             }
 
         }
+
+        private void tsdbImportList_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            SilentAddErr = "";
+            ImportListAndShowErrors(e.ClickedItem.Text);
+        }
+
+        private void ImportListAndShowErrors(string listfilepath)
+        {
+            ImportList(listfilepath);
+            RecentPaths.AddRecentImportList(listfilepath);
+
+            if (this.SilentAddErr != string.Empty)
+            {
+                // List import errors are shown in frmMessage, while the other add paths use
+                // frmError.
+                frmMessage f = new frmMessage();
+                f.txtMsg.Text = this.SilentAddErr;
+                DialogResult fd = f.ShowDialog();
+            }
+        }
+
         #endregion
      }
 }

@@ -140,8 +140,7 @@ namespace ConvertExcelToVideo4dots
             {
                 // The music is looped or padded with silence; -shortest ends both with the last slide.
                 inputs.AppendFormat("{0}-i \"{1}\" ", LoopBackgroundMusic ? "-stream_loop -1 " : "", BackgroundMusic);
-                filter.AppendFormat("[{0}:a]apad[a];", images.Count);
-                audio = "-map \"[a]\" -shortest ";
+                audio = "-map " + images.Count + ":a -af apad -shortest ";
             }
             return string.Format("-y {0}-filter_complex \"{1}\" -map \"{2}\" {3}\"{4}\"", inputs, filter.ToString().TrimEnd(';'), joined, audio, outpath);
         }

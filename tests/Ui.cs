@@ -43,7 +43,7 @@ namespace ConvertExcelToVideo4dots.Tests
 
         /// <summary>
         /// Runs the action and answers each modal dialog that opens meanwhile; returns the text
-        /// of each (a frmMessage's message, else its title).
+        /// of each (the message of a frmMessage or a MessageBox, else the title).
         /// </summary>
         public static List<string> Dialogs(Action action, Action<Form> answer)
         {
@@ -56,7 +56,8 @@ namespace ConvertExcelToVideo4dots.Tests
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d.Modal && answered.Add(d)).ToArray())
                 {
                     frmMessage m = d as frmMessage;
-                    seen.Add(m != null ? m.txtMsg.Text : d.Text);
+                    FieldInfo box = d.GetType().GetField("msgbox_text", All);
+                    seen.Add(m != null ? m.txtMsg.Text : box != null ? (string)box.GetValue(d) : d.Text);
                     answer(d);
                 }
             };

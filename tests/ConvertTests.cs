@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using ConvertExcelToVideo4dots.Properties;
 using Xunit;
 
@@ -13,18 +12,6 @@ namespace ConvertExcelToVideo4dots.Tests
         {
             string output = Ui.Run("ffprobe", "-v error " + stream + "-show_entries " + entries + " -of csv=p=0 \"" + video + "\"");
             return double.Parse(output.Trim(), CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// Presses Convert, answers the closing message and returns what it said.
-        /// </summary>
-        static string Convert(frmMain f)
-        {
-            return Ui.Dialogs(() =>
-            {
-                Ui.Call(f, "tsbConvert_Click");
-                Ui.WaitUntil(() => Ui.Get<ToolStrip>(f, "tsMain").Enabled);
-            }, d => Ui.Press(d, "OK")).Single();
         }
 
         [Fact]
@@ -51,7 +38,7 @@ namespace ConvertExcelToVideo4dots.Tests
                 slides.ImageTransitionExceptions.Add(new SlideExceptionImageTranstion { SlideNumber = 2, ImageTransition = 0 });
                 f.SlideExceptions.Add(slides);
 
-                Assert.Equal("The conversion has finished.", Convert(f));
+                Assert.Equal("The conversion has finished.", Ui.Convert(f));
                 Assert.Equal(new[] { "OK", "OK" }, f.dt.Rows.Cast<System.Data.DataRow>().Select(r => r["Status"]));
                 Assert.Equal(Path.Combine(output, "Pages.mp4"), f.dt.Rows[0]["OutPath"]);
                 // 2 s + 3 s - 1 s of fade + 2 s
@@ -59,7 +46,7 @@ namespace ConvertExcelToVideo4dots.Tests
                 Assert.InRange(Probe(Path.Combine(output, "Pages.mp4"), "stream=duration", "-select_streams a "), 5.8, 6.2);
                 Assert.InRange(Probe(Path.Combine(output, "Single.mp4"), "format=duration"), 1.9, 2.2);
 
-                string again = Convert(f);
+                string again = Ui.Convert(f);
                 Assert.Contains("The video already exists: " + Path.Combine(output, "Pages.mp4"), again);
                 Assert.Contains("The video already exists: " + Path.Combine(output, "Single.mp4"), again);
                 Assert.Equal("Error", f.dt.Rows[1]["Status"]);
@@ -79,7 +66,7 @@ namespace ConvertExcelToVideo4dots.Tests
                     if (e.Row["Status"].ToString() == "Converting")
                         Ui.Call(f, "btnCancel_Click");
                 };
-                Convert(f);
+                Ui.Convert(f);
                 Assert.Equal("", f.dt.Rows[1]["Status"]);
                 Assert.False(File.Exists(Path.Combine(dir, "Second.mp4")));
             }

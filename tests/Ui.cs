@@ -78,6 +78,18 @@ namespace ConvertExcelToVideo4dots.Tests
             d.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
         }
 
+        /// <summary>
+        /// Presses Convert, answers the closing message and returns what it said.
+        /// </summary>
+        public static string Convert(frmMain f)
+        {
+            return Dialogs(() =>
+            {
+                Call(f, "tsbConvert_Click");
+                WaitUntil(() => Get<ToolStrip>(f, "tsMain").Enabled);
+            }, d => Press(d, "OK")).Single();
+        }
+
         public static void WaitUntil(Func<bool> done)
         {
             Stopwatch sw = Stopwatch.StartNew();

@@ -54,11 +54,14 @@ namespace ConvertExcelToVideo4dots.Properties
             set { this["OutputFolders"] = value; }
         }
 
+        /// <summary>
+        /// Mono saves a string left at its default as empty, which is read back as MP4.
+        /// </summary>
         [UserScopedSetting]
         [DefaultSettingValue("MP4")]
         public string OutputFormat
         {
-            get { return (string)this["OutputFormat"]; }
+            get { return (string)this["OutputFormat"] == "" ? "MP4" : (string)this["OutputFormat"]; }
             set { this["OutputFormat"] = value; }
         }
     }

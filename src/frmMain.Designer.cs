@@ -109,6 +109,7 @@ namespace ConvertExcelToVideo4dots
             this.tabOptions.Controls.Add(this.btnViewSettings);
             this.tabOptions.Controls.Add(this.pgbrLoadSlides);
             this.tabOptions.Controls.Add(this.flpnlModifiedSlides);
+            this.tabOptions.Size = new Size(876, 304);
             this.tabOptions.Text = "Slide Settings";
             //
             // dgvData

@@ -26,7 +26,7 @@ namespace ConvertExcelToVideo4dots
             this.ClientSize = new System.Drawing.Size(500, 260);
             this.Controls.Add(this.txtMsg);
             this.Controls.Add(this.btnOK);
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = TranslateHelper.Translate("Application_Name");
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -38,9 +38,7 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void AddFiles_FromTheDialogAndTheRecentList_ReportsWhatIsNoWorkbook()
         {
-            string dir = Ui.NewDir();
-            foreach (string name in new[] { "a.xlsx", "b.xls", "c.xlsm", "notes.txt" })
-                File.WriteAllText(Path.Combine(dir, name), "");
+            string dir = Ui.NewDir("a.xlsx", "b.xls", "c.xlsm", "notes.txt");
             using (frmMain f = Ui.Start())
             {
                 var seen = Ui.Dialogs(() => Ui.Call(f, "tsdbAddFile_ButtonClick"),
@@ -71,10 +69,7 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void AddFolder_AddsEveryWorkbookBelowIt_AndReportsAMissingFolder()
         {
-            string dir = Ui.NewDir();
-            Directory.CreateDirectory(Path.Combine(dir, "sub"));
-            foreach (string name in new[] { "a.xlsx", "sub/b.xlsm", "notes.txt" })
-                File.WriteAllText(Path.Combine(dir, name), "");
+            string dir = Ui.NewDir("a.xlsx", "sub/b.xlsm", "notes.txt");
             using (frmMain f = Ui.Start())
             {
                 Ui.Pick(f, "tsdbAddFolder_DropDownItemClicked", dir);
@@ -89,10 +84,7 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void ImportList_SkipsComments_AddsQuotedAndRelativePaths_ReportsTheRest()
         {
-            string dir = Ui.NewDir();
-            Directory.CreateDirectory(Path.Combine(dir, "sub"));
-            foreach (string name in new[] { "a.xlsx", "sub/b.xlsx", "sub/c.xlsx" })
-                File.WriteAllText(Path.Combine(dir, name), "");
+            string dir = Ui.NewDir("a.xlsx", "sub/b.xlsx", "sub/c.xlsx");
             string list = Path.Combine(dir, "list.txt");
             File.WriteAllLines(list, new[] { "# sub/c.xlsx", "\"" + Path.Combine(dir, "a.xlsx") + "\"", "sub/b.xlsx", "missing.xlsx" });
             using (frmMain f = Ui.Start())
@@ -111,14 +103,11 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void Remove_TheSelectedFiles_ThenAllAfterTheQuestion()
         {
-            string dir = Ui.NewDir();
+            string dir = Ui.NewDir("a.xlsx", "b.xlsx", "c.xlsx");
             using (frmMain f = Ui.Start())
             {
                 foreach (string name in new[] { "a.xlsx", "b.xlsx", "c.xlsx" })
-                {
-                    File.WriteAllText(Path.Combine(dir, name), "");
                     f.AddFile(Path.Combine(dir, name));
-                }
                 DataGridView grid = Ui.Get<DataGridView>(f, "dgvData");
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
@@ -138,10 +127,7 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void Drop_AddsFilesAndFolders()
         {
-            string dir = Ui.NewDir();
-            Directory.CreateDirectory(Path.Combine(dir, "sub"));
-            foreach (string name in new[] { "a.xlsx", "sub/b.xlsx" })
-                File.WriteAllText(Path.Combine(dir, name), "");
+            string dir = Ui.NewDir("a.xlsx", "sub/b.xlsx");
             using (frmMain f = Ui.Start())
             {
                 DataObject data = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "a.xlsx"), Path.Combine(dir, "sub"), Path.Combine(dir, "none") });

@@ -35,10 +35,9 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void DoubleClick_ShowsWhereTheFilesVideoGoes()
         {
-            string dir = Ui.NewDir();
+            string dir = Ui.NewDir("Book.xlsx");
             string book = Path.Combine(dir, "Book.xlsx");
             string log = Path.Combine(dir, "explorer.log");
-            File.WriteAllText(book, "");
             Environment.SetEnvironmentVariable("EXPLORER_LOG", log);
             using (frmMain f = Ui.Start())
             {
@@ -58,8 +57,7 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void Music_ChosenInTheDialog_ShowsInTheList()
         {
-            string music = Path.Combine(Ui.NewDir(), "tune.mp3");
-            File.WriteAllText(music, "");
+            string music = Path.Combine(Ui.NewDir("tune.mp3"), "tune.mp3");
             using (frmMain f = Ui.Start())
             {
                 Ui.Dialogs(() => Ui.Call(f, "btnSelect_Click"), d => Ui.Press(d, "Open", music));

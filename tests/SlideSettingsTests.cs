@@ -63,9 +63,7 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void SlideSettings_OfAWorkbookThatCantBeRendered_AreEmpty()
         {
-            string dir = Ui.NewDir();
-            string gone = Path.Combine(dir, "Gone.xlsx");
-            File.WriteAllText(gone, "");
+            string gone = Path.Combine(Ui.NewDir("Gone.xlsx"), "Gone.xlsx");
             using (frmMain f = Ui.Start())
             {
                 f.AddFile(gone);

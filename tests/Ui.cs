@@ -101,10 +101,18 @@ namespace ConvertExcelToVideo4dots.Tests
             }
         }
 
-        public static string NewDir()
+        /// <summary>
+        /// A new folder holding an empty file for each name given (a name may hold a subfolder).
+        /// </summary>
+        public static string NewDir(params string[] emptyFiles)
         {
             string dir = Path.Combine(Path.GetTempPath(), "excel-to-video-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            foreach (string name in emptyFiles)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, name)));
+                File.WriteAllText(Path.Combine(dir, name), "");
+            }
             return dir;
         }
 

@@ -36,7 +36,7 @@ namespace ConvertExcelToVideo4dots
 
                 // The pages are <windowTitle>-1.png, -2.png, ..., zero-padded from 10 pages on.
                 ExtractedFilepaths = Directory.GetFiles(dir, "*.png")
-                    .OrderBy(p => int.Parse(Path.GetFileNameWithoutExtension(p).Substring(Path.GetFileNameWithoutExtension(p).LastIndexOf('-') + 1)))
+                    .OrderBy(p => int.Parse(Path.GetFileNameWithoutExtension(p).Split('-').Last()))
                     .ToList();
             }
             catch

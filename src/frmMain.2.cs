@@ -234,6 +234,7 @@ namespace ConvertExcelToVideo4dots
                         }
                         else
                         {
+                            SaveModifiedSlides();
                             txtModifiedSlideFilepath.Text = dgvData.SelectedRows[0].Cells["Filepath"].Value.ToString();
                             flpnlModifiedSlides.Controls.Clear();
                             for (int i = 0; i < SlideExceptions[pos].ImageFilepaths.Count; i++)
@@ -345,12 +346,20 @@ namespace ConvertExcelToVideo4dots
             }           
         }
 
+        private void flpnlModifiedSlides_ControlRemoved(object sender, ControlEventArgs e)
+        {
+            // A slide taken off the panel is done with; disposing it lets go of its image file.
+            e.Control.Dispose();
+        }
+
         private void dgvData_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {            
         }
 
         private void btnViewSettings_Click(object sender, EventArgs e)
         {
+            // A click while the slides are still loading (the loop below pumps messages) is ignored.
+            if (backgroundWorker1.IsBusy) return;
             flpnlModifiedSlides.Controls.Clear();
             // Handlers are removed before being added so repeated clicks leave exactly one
             // subscription each, and each event fires once per run.
@@ -392,6 +401,11 @@ namespace ConvertExcelToVideo4dots
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             pgbrLoadSlides.Visible = false;
+            if (e.Error != null)
+            {
+                Common.ShowMessage(e.Error.Message);
+                return;
+            }
 
             List<string> filepaths = (List<string>)e.Result;
             for (int i = 0; i < filepaths.Count; i++)

@@ -173,6 +173,7 @@ namespace ConvertExcelToVideo4dots
             this.flpnlModifiedSlides.AutoScroll = true;
             this.flpnlModifiedSlides.Location = new Point(6, 52);
             this.flpnlModifiedSlides.Size = new Size(864, 244);
+            this.flpnlModifiedSlides.ControlRemoved += new ControlEventHandler(this.flpnlModifiedSlides_ControlRemoved);
             //
             // lblTotFiles
             //

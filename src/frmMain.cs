@@ -590,16 +590,16 @@ namespace ConvertExcelToVideo4dots
                             }
                             else if (line.StartsWith("AddFolder="))
                             {
-                                int n = line.IndexOf("AddFolder=", 1);
-                                if (n > 0)
-                                    pt = line.Substring(1, n - 1);
+                                // The folder is the text after the prefix, up to "<<" if any.
+                                int n = line.IndexOf("<<");
+                                pt = n > 0 ? line.Substring(10, n - 10) : line.Substring(10);
                             }
                             // "<<" splits the path from the extra arguments; a match at position 0
                             // is not treated as a separator.
                             int p = line.IndexOf("<<");
                             if (p > 0)
                             {
-                                ExtraArgs = line.Substring(p + 1);
+                                ExtraArgs = line.Substring(p + 2);
                                 if (!line.StartsWith("\""))
                                     if (!line.StartsWith("AddFolder="))
                                         pt = line.Substring(0, p);

@@ -61,6 +61,7 @@ namespace ConvertExcelToVideo4dots
             ((System.ComponentModel.ISupportInitialize)(this.picSlide)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudStayDuration)).EndInit();
             this.ResumeLayout(false);
+            this.Disposed += (s, e) => { if (this.picSlide.Image != null) this.picSlide.Image.Dispose(); };
         }
     }
 }

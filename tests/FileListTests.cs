@@ -84,18 +84,19 @@ namespace ConvertExcelToVideo4dots.Tests
         [Fact]
         public void ImportList_SkipsComments_AddsQuotedAndRelativePaths_ReportsTheRest()
         {
-            string dir = Ui.NewDir("a.xlsx", "sub/b.xlsx", "sub/c.xlsx");
+            string dir = Ui.NewDir("a.xlsx", "sub/b.xlsx", "sub/c.xlsx", "more/d.xlsx");
             string list = Path.Combine(dir, "list.txt");
-            File.WriteAllLines(list, new[] { "# sub/c.xlsx", "\"" + Path.Combine(dir, "a.xlsx") + "\"", "sub/b.xlsx", "missing.xlsx" });
+            File.WriteAllLines(list, new[] { "# sub/c.xlsx", "\"" + Path.Combine(dir, "a.xlsx") + "\"", "sub/b.xlsx<<\"x y\"", "missing.xlsx", "AddFolder=more<<-q" });
             using (frmMain f = Ui.Start())
             {
                 var seen = Ui.Dialogs(() => Ui.Call(f, "tsdbImportList_Click"), d => Ui.Press(d, d is frmMessage ? "OK" : "Open", list));
-                Assert.Equal(new[] { "a.xlsx", "b.xlsx" }, Listed(f));
+                Assert.Equal(new[] { "a.xlsx", "b.xlsx", "d.xlsx" }, Listed(f));
+                Assert.Equal(new[] { "", "x y", "-q" }, f.dt.Rows.Cast<DataRow>().Select(r => r["Code"]));
                 Assert.Equal("No file or folder found for: " + Path.Combine(dir, "missing.xlsx") + "\r\n", seen.Last());
 
                 f.dt.Rows.Clear();
                 Ui.Dialogs(() => Ui.Pick(f, "tsdbImportList_DropDownItemClicked", list), d => Ui.Press(d, "OK"));
-                Assert.Equal(new[] { "a.xlsx", "b.xlsx" }, Listed(f));
+                Assert.Equal(new[] { "a.xlsx", "b.xlsx", "d.xlsx" }, Listed(f));
                 Assert.Equal(list, Ui.Get<ToolStripSplitButton>(f, "tsdbImportList").DropDownItems[0].Text);
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -34,7 +35,17 @@ namespace ConvertExcelToVideo4dots.Tests
                 f.AddFile(pages);
                 f.AddFile(Ui.Workbook(dir, "Single", 2));
                 Open(f, 0);
+                Exception again = null;
+                Timer click = new Timer { Interval = 100 };
+                click.Tick += (s, e) =>
+                {
+                    click.Stop();
+                    try { Ui.Call(f, "btnViewSettings_Click"); }
+                    catch (Exception ex) { again = ex; }
+                };
+                click.Start();
                 Ui.Call(f, "btnViewSettings_Click");
+                Assert.Null(again);
                 ucSlideExeption[] slides = Slides(f);
                 Assert.Equal(new[] { "1", "2", "3" }, slides.Select(s => s.lblSlideNumber.Text));
                 Assert.NotNull(slides[2].picSlide.Image);
@@ -57,6 +68,12 @@ namespace ConvertExcelToVideo4dots.Tests
                 Assert.Equal(2.5m, slides[1].nudStayDuration.Value);
                 Assert.Equal(new[] { false, false, true }, slides.Select(s => s.chkImageTransition.Checked));
                 Assert.Equal(3, slides[2].cmbImageTransition.SelectedIndex);
+
+                // A file picked while the tab is shown (here one with settings) saves the panel first.
+                slides[0].chkDuration.Checked = true;
+                Ui.Get<DataGridView>(f, "dgvData").Rows[1].Selected = true;
+                Open(f, 0);
+                Assert.True(Slides(f)[0].chkDuration.Checked);
             }
         }
 

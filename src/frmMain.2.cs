@@ -226,15 +226,14 @@ namespace ConvertExcelToVideo4dots
 
                         // The text box still holds the previous file here, so the panel is saved
                         // under that file before it is cleared and the new path is shown.
+                        SaveModifiedSlides();
                         if (!found)
                         {
-                            SaveModifiedSlides();
                             flpnlModifiedSlides.Controls.Clear();
                             txtModifiedSlideFilepath.Text = dgvData.SelectedRows[0].Cells["Filepath"].Value.ToString();
                         }
                         else
                         {
-                            SaveModifiedSlides();
                             txtModifiedSlideFilepath.Text = dgvData.SelectedRows[0].Cells["Filepath"].Value.ToString();
                             flpnlModifiedSlides.Controls.Clear();
                             for (int i = 0; i < SlideExceptions[pos].ImageFilepaths.Count; i++)

@@ -51,10 +51,10 @@ namespace ConvertExcelToVideo4dots
                     // A "[Application Dir]\out" entry resolves against the input's folder:
                     // "C:\a\Book.xlsx" gives "C:\a\out\Book.xlsx". The prefix is compared in its
                     // translated form.
-                    if (Instance.cmbOutputDir.Text.ToString().StartsWith(TranslateHelper.Translate("[Application Dir]") + @"\"))
+                    if (Instance.cmbOutputDir.Text.StartsWith(TranslateHelper.Translate("[Application Dir]") + @"\"))
                     {
                         int endpos = (TranslateHelper.Translate("[Application Dir]") + @"\").Length;
-                        string suffix = Instance.cmbOutputDir.Text.ToString().Substring(endpos);
+                        string suffix = Instance.cmbOutputDir.Text.Substring(endpos);
                         Filepath = Path.Combine(Path.GetDirectoryName(inputFile) + @"\" + suffix, Path.GetFileName(inputFile));
                     }
                     else if (Instance.cmbOutputDir.Text.Trim() == TranslateHelper.Translate("Original Location"))
@@ -82,7 +82,7 @@ namespace ConvertExcelToVideo4dots
                 explorerInfo.FileName = "explorer.exe";
                 explorerInfo.UseShellExecute = true;
                 explorerInfo.Arguments = explorerArgs;
-                var p = Process.Start(explorerInfo);
+                Process.Start(explorerInfo);
             }
             else
             {
@@ -380,7 +380,7 @@ namespace ConvertExcelToVideo4dots
                 Common.BaseImageDir = Path.GetDirectoryName(args[0]);
                 if (!Directory.Exists(Common.BaseImageDir))
                 {
-                    DirectoryInfo dirInfo = Directory.CreateDirectory(Common.BaseImageDir);
+                    Directory.CreateDirectory(Common.BaseImageDir);
                 }
 
                 // RunWorkerCompleted is posted to the UI thread, so pumping messages here lets it
@@ -477,7 +477,7 @@ namespace ConvertExcelToVideo4dots
         private void btnOutputFormats_Click(object sender, EventArgs e)
         {
             frmOutputFormat f = new frmOutputFormat();
-            DialogResult ret = f.ShowDialog(this);            
+            f.ShowDialog(this);            
         }
     }
 }

@@ -163,12 +163,12 @@ namespace ConvertExcelToVideo4dots
             // We set static member
             frmMain.Instance = this;
 
-            DataColumn columnPath = dt.Columns.Add("FilePath");
-            DataColumn columnStorage = dt.Columns.Add("StorageDir");
-            DataColumn columnStatus = dt.Columns.Add("Status");
+            dt.Columns.Add("FilePath");
+            dt.Columns.Add("StorageDir");
+            dt.Columns.Add("Status");
             dt.Columns.Add("Code");
-            DataColumn columnPerc = dt.Columns.Add("Perc");
-            DataColumn columnOutPath = dt.Columns.Add("OutPath");
+            dt.Columns.Add("Perc");
+            dt.Columns.Add("OutPath");
             dt.Columns.Add("WindowsTitle");
 
             // Without this, the grid would add a column of its own for every DataTable column next
@@ -271,7 +271,7 @@ namespace ConvertExcelToVideo4dots
             if (Err != string.Empty)
             {
                 frmError f = new frmError(TranslateHelper.Translate("Application_Name"), Err);
-                f.ShowDialog((IWin32Window)this);
+                f.ShowDialog(this);
             }
             else
             {
@@ -407,7 +407,7 @@ namespace ConvertExcelToVideo4dots
                     this.Cursor = Cursors.WaitCursor;
                     for (int i = 0; i < this.dlgOpenFile.FileNames.Length ; i++)
                     {
-                        bool fOK = AddFile(this.dlgOpenFile.FileNames[i]);
+                        AddFile(this.dlgOpenFile.FileNames[i]);
                         // The path is recorded as recent whether or not AddFile succeeded.
                         RecentPaths.AddRecentFile(this.dlgOpenFile.FileNames[i]);
                     }
@@ -418,7 +418,7 @@ namespace ConvertExcelToVideo4dots
                     if (this.SilentAddErr != string.Empty)
                     {
                         frmError f = new frmError(TranslateHelper.Translate("Application_Name"), this.SilentAddErr);
-                        DialogResult fd = f.ShowDialog((IWin32Window)this);
+                        f.ShowDialog(this);
                     }
                 }
             }
@@ -430,7 +430,7 @@ namespace ConvertExcelToVideo4dots
             try
             {
                 SilentAddErr = "";
-                bool fOK = AddFile(e.ClickedItem.Text);
+                AddFile(e.ClickedItem.Text);
                 RecentPaths.AddRecentFile(e.ClickedItem.Text);
             }
             finally
@@ -439,7 +439,7 @@ namespace ConvertExcelToVideo4dots
                 if (this.SilentAddErr != string.Empty)
                 {
                     frmError f = new frmError(TranslateHelper.Translate("Application_Name"), this.SilentAddErr);
-                    DialogResult fd = f.ShowDialog((IWin32Window)this);
+                    f.ShowDialog(this);
                 }
             }
         }
@@ -483,7 +483,7 @@ namespace ConvertExcelToVideo4dots
                 if (this.SilentAddErr != string.Empty)
                 {
                     frmError f = new frmError(TranslateHelper.Translate("Application_Name"), this.SilentAddErr);
-                    DialogResult fd = f.ShowDialog((IWin32Window)this);
+                    f.ShowDialog(this);
                 }
             }
         }
@@ -498,7 +498,7 @@ namespace ConvertExcelToVideo4dots
             if (this.SilentAddErr != string.Empty)
             {
                 frmError f = new frmError(TranslateHelper.Translate("Application_Name"), this.SilentAddErr);
-                DialogResult fd = f.ShowDialog((IWin32Window)this);
+                f.ShowDialog(this);
             }
             
         }
@@ -682,7 +682,7 @@ namespace ConvertExcelToVideo4dots
                 // frmError.
                 frmMessage f = new frmMessage();
                 f.txtMsg.Text = this.SilentAddErr;
-                DialogResult fd = f.ShowDialog();
+                f.ShowDialog();
             }
         }
 

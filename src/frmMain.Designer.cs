@@ -11,7 +11,7 @@ namespace ConvertExcelToVideo4dots
         {
             this.components = new System.ComponentModel.Container();
             this.mnuMain = new MenuStrip();
-            this.mnuItem1 = new ToolStripMenuItem();
+            this.mnuOptions = new ToolStripMenuItem();
             this.x64ToolStripMenuItem = new ToolStripMenuItem();
             this.x32ToolStripMenuItem = new ToolStripMenuItem();
             this.tsMain = new ToolStrip();
@@ -26,14 +26,14 @@ namespace ConvertExcelToVideo4dots
             this.tabFiles = new TabPage();
             this.tabOptions = new TabPage();
             this.dgvData = new DataGridView();
-            this.gridColumn1 = new DataGridViewTextBoxColumn();
-            this.gridColumn2 = new DataGridViewTextBoxColumn();
-            this.gridColumn3 = new DataGridViewTextBoxColumn();
-            this.gridColumn4 = new DataGridViewTextBoxColumn();
-            this.gridColumn5 = new DataGridViewTextBoxColumn();
+            this.colFilepath = new DataGridViewTextBoxColumn();
+            this.colWindowsTitle = new DataGridViewTextBoxColumn();
+            this.colStatus = new DataGridViewTextBoxColumn();
+            this.colPerc = new DataGridViewTextBoxColumn();
+            this.colOutPath = new DataGridViewTextBoxColumn();
             this.cmsFiles = new ContextMenuStrip(this.components);
-            this.cmsFilesItem1 = new ToolStripMenuItem();
-            this.cmsFilesItem2 = new ToolStripMenuItem();
+            this.cmsFilesRemove = new ToolStripMenuItem();
+            this.cmsFilesRemoveAll = new ToolStripMenuItem();
             this.txtModifiedSlideFilepath = new TextBox();
             this.btnViewSettings = new Button();
             this.pgbrLoadSlides = new ProgressBar();
@@ -69,9 +69,9 @@ namespace ConvertExcelToVideo4dots
             //
             // mnuMain
             //
-            this.mnuMain.Items.AddRange(new ToolStripItem[] { this.mnuItem1 });
-            this.mnuItem1.DropDownItems.AddRange(new ToolStripItem[] { this.x64ToolStripMenuItem, this.x32ToolStripMenuItem });
-            this.mnuItem1.Text = "&Options";
+            this.mnuMain.Items.AddRange(new ToolStripItem[] { this.mnuOptions });
+            this.mnuOptions.DropDownItems.AddRange(new ToolStripItem[] { this.x64ToolStripMenuItem, this.x32ToolStripMenuItem });
+            this.mnuOptions.Text = "&Options";
             this.x64ToolStripMenuItem.Text = "FFmpeg 64-bit";
             this.x64ToolStripMenuItem.Click += new System.EventHandler(this.x64ToolStripMenuItem_Click);
             this.x32ToolStripMenuItem.Text = "FFmpeg 32-bit";
@@ -117,7 +117,7 @@ namespace ConvertExcelToVideo4dots
             this.dgvData.AllowDrop = true;
             this.dgvData.AllowUserToAddRows = false;
             this.dgvData.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            this.dgvData.Columns.AddRange(new DataGridViewColumn[] { this.gridColumn1, this.gridColumn2, this.gridColumn3, this.gridColumn4, this.gridColumn5 });
+            this.dgvData.Columns.AddRange(new DataGridViewColumn[] { this.colFilepath, this.colWindowsTitle, this.colStatus, this.colPerc, this.colOutPath });
             this.dgvData.ContextMenuStrip = this.cmsFiles;
             this.dgvData.Dock = DockStyle.Fill;
             this.dgvData.ReadOnly = true;
@@ -128,29 +128,29 @@ namespace ConvertExcelToVideo4dots
             this.dgvData.DragDrop += new DragEventHandler(this.pnlDrop_DragDrop);
             this.dgvData.DragEnter += new DragEventHandler(this.pnlDrop_DragEnter);
             this.dgvData.DragOver += new DragEventHandler(this.pnlDrop_DragOver);
-            this.gridColumn1.DataPropertyName = "FilePath";
-            this.gridColumn1.FillWeight = 250;
-            this.gridColumn1.HeaderText = "File";
-            this.gridColumn1.Name = "Filepath";
-            this.gridColumn2.DataPropertyName = "WindowsTitle";
-            this.gridColumn2.HeaderText = "Title";
-            this.gridColumn2.Name = "WindowsTitle";
-            this.gridColumn3.DataPropertyName = "Status";
-            this.gridColumn3.HeaderText = "Status";
-            this.gridColumn3.Name = "Status";
-            this.gridColumn4.DataPropertyName = "Perc";
-            this.gridColumn4.FillWeight = 50;
-            this.gridColumn4.HeaderText = "%";
-            this.gridColumn4.Name = "Perc";
-            this.gridColumn5.DataPropertyName = "OutPath";
-            this.gridColumn5.FillWeight = 250;
-            this.gridColumn5.HeaderText = "Video";
-            this.gridColumn5.Name = "OutPath";
-            this.cmsFiles.Items.AddRange(new ToolStripItem[] { this.cmsFilesItem1, this.cmsFilesItem2 });
-            this.cmsFilesItem1.Text = "Remove";
-            this.cmsFilesItem1.Click += new System.EventHandler(this.tsbDeleteFiles_Click);
-            this.cmsFilesItem2.Text = "Remove All";
-            this.cmsFilesItem2.Click += new System.EventHandler(this.tsbDeleteAllFiles_Click);
+            this.colFilepath.DataPropertyName = "FilePath";
+            this.colFilepath.FillWeight = 250;
+            this.colFilepath.HeaderText = "File";
+            this.colFilepath.Name = "Filepath";
+            this.colWindowsTitle.DataPropertyName = "WindowsTitle";
+            this.colWindowsTitle.HeaderText = "Title";
+            this.colWindowsTitle.Name = "WindowsTitle";
+            this.colStatus.DataPropertyName = "Status";
+            this.colStatus.HeaderText = "Status";
+            this.colStatus.Name = "Status";
+            this.colPerc.DataPropertyName = "Perc";
+            this.colPerc.FillWeight = 50;
+            this.colPerc.HeaderText = "%";
+            this.colPerc.Name = "Perc";
+            this.colOutPath.DataPropertyName = "OutPath";
+            this.colOutPath.FillWeight = 250;
+            this.colOutPath.HeaderText = "Video";
+            this.colOutPath.Name = "OutPath";
+            this.cmsFiles.Items.AddRange(new ToolStripItem[] { this.cmsFilesRemove, this.cmsFilesRemoveAll });
+            this.cmsFilesRemove.Text = "Remove";
+            this.cmsFilesRemove.Click += new System.EventHandler(this.tsbDeleteFiles_Click);
+            this.cmsFilesRemoveAll.Text = "Remove All";
+            this.cmsFilesRemoveAll.Click += new System.EventHandler(this.tsbDeleteAllFiles_Click);
             //
             // tabOptions
             //

@@ -25,8 +25,8 @@ namespace ConvertExcelToVideo4dots
         private Button btnBrowseOutputDir;
         private Button btnOpenOutputDir;
         private ContextMenuStrip cmsFiles;
-        private ToolStripMenuItem cmsFilesItem1;
-        private ToolStripMenuItem cmsFilesItem2;
+        private ToolStripMenuItem cmsFilesRemove;
+        private ToolStripMenuItem cmsFilesRemoveAll;
         private ToolStripMenuItem cmsFilesItem3;
         private ToolStripMenuItem cmsFilesItem4;
         private ToolStripMenuItem cmsFilesItem5;
@@ -45,7 +45,7 @@ namespace ConvertExcelToVideo4dots
         private FolderBrowserDialog fbdMain;
         private ToolStrip tsMain;
         private MenuStrip mnuMain;
-        private ToolStripMenuItem mnuItem1;
+        private ToolStripMenuItem mnuOptions;
         private ToolStripMenuItem mnuItem2;
         private ToolStripMenuItem mnuItem3;
         private ToolStripMenuItem mnuItem4;
@@ -97,11 +97,11 @@ namespace ConvertExcelToVideo4dots
         private Label lblProgress;
         private ToolStripMenuItem mnuItem31;
         public CheckBox chkOverwrite;
-        private DataGridViewTextBoxColumn gridColumn1;
-        private DataGridViewTextBoxColumn gridColumn2;
-        private DataGridViewTextBoxColumn gridColumn3;
-        private DataGridViewTextBoxColumn gridColumn4;
-        private DataGridViewTextBoxColumn gridColumn5;
+        private DataGridViewTextBoxColumn colFilepath;
+        private DataGridViewTextBoxColumn colWindowsTitle;
+        private DataGridViewTextBoxColumn colStatus;
+        private DataGridViewTextBoxColumn colPerc;
+        private DataGridViewTextBoxColumn colOutPath;
         private Label lblSeconds;
         private Label lblInfo;
         private ToolStripMenuItem mnuItem32;

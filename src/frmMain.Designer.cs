@@ -125,9 +125,9 @@ namespace ConvertExcelToVideo4dots
             this.dgvData.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvData.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvData_CellDoubleClick);
             this.dgvData.SelectionChanged += new System.EventHandler(this.dgvData_SelectionChanged_1);
-            this.dgvData.DragDrop += new DragEventHandler(this.pnlDrop_DragDrop);
-            this.dgvData.DragEnter += new DragEventHandler(this.pnlDrop_DragEnter);
-            this.dgvData.DragOver += new DragEventHandler(this.pnlDrop_DragOver);
+            this.dgvData.DragDrop += new DragEventHandler(this.dgvData_DragDrop);
+            this.dgvData.DragEnter += new DragEventHandler(this.dgvData_DragEnter);
+            this.dgvData.DragOver += new DragEventHandler(this.dgvData_DragOver);
             this.colFilepath.DataPropertyName = "FilePath";
             this.colFilepath.FillWeight = 250;
             this.colFilepath.HeaderText = "File";
@@ -200,7 +200,7 @@ namespace ConvertExcelToVideo4dots
             this.btnBrowseOutputDir.Location = new Point(780, 19);
             this.btnBrowseOutputDir.Size = new Size(94, 26);
             this.btnBrowseOutputDir.Text = "Browse...";
-            this.btnBrowseOutputDir.Click += new System.EventHandler(this.txtOutputDir_MouseClick);
+            this.btnBrowseOutputDir.Click += new System.EventHandler(this.btnBrowseOutputDir_Click);
             //
             // grpVideoOptions
             //
@@ -220,7 +220,7 @@ namespace ConvertExcelToVideo4dots
             this.btnBrowseMusic.Location = new Point(590, 19);
             this.btnBrowseMusic.Size = new Size(94, 26);
             this.btnBrowseMusic.Text = "Browse...";
-            this.btnBrowseMusic.Click += new System.EventHandler(this.btnSelect_Click);
+            this.btnBrowseMusic.Click += new System.EventHandler(this.btnBrowseMusic_Click);
             this.chkLookBackgroundMusic.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.chkLookBackgroundMusic.Location = new Point(694, 21);
             this.chkLookBackgroundMusic.Size = new Size(180, 22);

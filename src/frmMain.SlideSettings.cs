@@ -90,7 +90,7 @@ namespace ConvertExcelToVideo4dots
             }
         }
 
-        private void txtOutputDir_MouseClick(object sender, EventArgs e)
+        private void btnBrowseOutputDir_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog saveFolder = new FolderBrowserDialog();
 
@@ -108,7 +108,7 @@ namespace ConvertExcelToVideo4dots
             }
         }
 
-        private void pnlDrop_DragEnter(object sender, DragEventArgs e)
+        private void dgvData_DragEnter(object sender, DragEventArgs e)
         {
             // Only file drops are accepted; anything else shows the no-drop cursor.
             if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
@@ -121,7 +121,7 @@ namespace ConvertExcelToVideo4dots
             }
         }
 
-        private void pnlDrop_DragOver(object sender, DragEventArgs e)
+        private void dgvData_DragOver(object sender, DragEventArgs e)
         {
             // While dragging, the effect is narrowed to Copy whenever the source allows it.
             if ((e.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy)
@@ -130,7 +130,7 @@ namespace ConvertExcelToVideo4dots
             }
         }
 
-        private void pnlDrop_DragDrop(object sender, DragEventArgs e)
+        private void dgvData_DragDrop(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop, false))
             {
@@ -459,7 +459,7 @@ namespace ConvertExcelToVideo4dots
             OfficeHelper.StopAlertsAll();
         }
 
-        private void btnSelect_Click(object sender, EventArgs e)
+        private void btnBrowseMusic_Click(object sender, EventArgs e)
         {
             OpenFileDialog openfile = new OpenFileDialog();
             openfile.Filter = Common.Music;

@@ -132,7 +132,7 @@ namespace ConvertExcelToVideo4dots.Tests
             using (frmMain f = Ui.Start())
             {
                 DataObject data = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "a.xlsx"), Path.Combine(dir, "sub"), Path.Combine(dir, "none") });
-                Ui.Call(f, "pnlDrop_DragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Ui.Call(f, "dgvData_DragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal(new[] { "a.xlsx", "b.xlsx" }, Listed(f));
                 Assert.Equal("Total: 2 Files", Total(f));
             }

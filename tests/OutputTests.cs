@@ -18,7 +18,7 @@ namespace ConvertExcelToVideo4dots.Tests
                 for (int i = 0; i < 2; i++)
                 {
                     f.cmbOutputDir.Text = dir;
-                    Ui.Dialogs(() => Ui.Call(f, "txtOutputDir_MouseClick"), d => Ui.Press(d, "OK"));
+                    Ui.Dialogs(() => Ui.Call(f, "btnBrowseOutputDir_Click"), d => Ui.Press(d, "OK"));
                 }
                 Assert.Equal(dir, f.cmbOutputDir.SelectedItem);
                 Assert.Single(f.cmbOutputDir.Items.Cast<string>().Where(i => i == dir));
@@ -60,7 +60,7 @@ namespace ConvertExcelToVideo4dots.Tests
             string music = Path.Combine(Ui.NewDir("tune.mp3"), "tune.mp3");
             using (frmMain f = Ui.Start())
             {
-                Ui.Dialogs(() => Ui.Call(f, "btnSelect_Click"), d => Ui.Press(d, "Open", music));
+                Ui.Dialogs(() => Ui.Call(f, "btnBrowseMusic_Click"), d => Ui.Press(d, "Open", music));
                 Assert.Equal(music, f.cmbBackgroundMusic.Text);
             }
         }

@@ -127,7 +127,7 @@ namespace ConvertExcelToVideo4dots
         public Process psFFMpeg = null;
         public string LastFFMpegOutput = "";
         private int lastperc = 0;
-        private bool LastHashingCancelled = false;
+        private bool LastConvertCancelled = false;
 
         private string sOutputexception = "";
         private string mainCurrFile = "";
@@ -209,7 +209,7 @@ namespace ConvertExcelToVideo4dots
                 SaveModifiedSlides();
             }
             OperationStopped = false;
-            LastHashingCancelled = false;
+            LastConvertCancelled = false;
             Err = "";
 
             // The rows in grid order; the worker reports each change of a row back to this thread.
@@ -282,7 +282,7 @@ namespace ConvertExcelToVideo4dots
         private void btnCancel_Click(object sender, EventArgs e)
         {
             OperationStopped = true;
-            LastHashingCancelled = true;
+            LastConvertCancelled = true;
             // A process that has not started or has already ended makes Kill throw.
             try
             {
@@ -360,7 +360,7 @@ namespace ConvertExcelToVideo4dots
             // lines are not added to Err.
             if (str != null && str.ToLower().StartsWith("error"))
             {
-				if (LastHashingCancelled == false)
+				if (LastConvertCancelled == false)
 					Err += str;
             }
         }
